@@ -6,6 +6,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
 using UnityEngine;
+using VELVADOR.Serialization;
 
 /// <summary>
 /// Игровой API

@@ -53,7 +53,7 @@ public class AvatarScreen : MyScreen
         _doneButton.onClick.AddListener(() =>
         {
             ScreenManager.Show<OnlineScreen>();
-            GameData.Save(data => data.WasOnline = true);
+            BaseGameData<PlayerData>.Save(data => data.WasOnline = true);
         });
         _maleToggle.onValueChanged.AddListener(isOn =>
         {
@@ -78,7 +78,7 @@ public class AvatarScreen : MyScreen
 
         // The listeners are added first so that switching a toggle on loads the sprite arrays and
         // field ranges before the saved values are applied.
-        var avatarInfo = GameData.Cached.Avatar;
+        var avatarInfo = BaseGameData<PlayerData>.Cached.Avatar;
         _gender = avatarInfo.IsMale ? "Male" : "Female";
         (avatarInfo.IsMale ? _maleToggle : _femaleToggle).isOn = true;
 
@@ -153,15 +153,15 @@ public class AvatarScreen : MyScreen
     public override float Show(object data)
     {
         // Done appears only until the first trip online.
-        _doneButton.gameObject.SetActive(!GameData.Cached.WasOnline);
-        _showScreenButton.gameObject.SetActive(GameData.Cached.WasOnline);
+        _doneButton.gameObject.SetActive(!BaseGameData<PlayerData>.Cached.WasOnline);
+        _showScreenButton.gameObject.SetActive(BaseGameData<PlayerData>.Cached.WasOnline);
         return base.Show(data);
     }
 
     public override float Hide()
     {
         // Every hide persists the current choice.
-        GameData.Save(data =>
+        BaseGameData<PlayerData>.Save(data =>
         {
             data.Avatar.IsMale = _gender == "Male";
             data.Avatar.BackColor = _backField.Value;

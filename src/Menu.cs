@@ -193,8 +193,8 @@ public class Menu : MonoBehaviour
         {
             BaseGameData<PlayerData>.Save(data =>
             {
-                // IDs run from 1 up to the count inclusive. The Has check keeps owned items from
-                // being added again.
+                // Ball and location IDs run from 1 up to the count inclusive, skill IDs from 0. The
+                // Has check keeps owned items from being added again.
                 for (int i = 1; i <= App.BallsCount; i++)
                 {
                     if (!data.HasBall(i))
@@ -211,7 +211,7 @@ public class Menu : MonoBehaviour
                     }
                 }
 
-                for (int i = 1; i <= App.Skills.Count; i++)
+                for (int i = 0; i < App.Skills.Count; i++)
                 {
                     if (!data.HasSkill(i))
                     {

@@ -2,7 +2,6 @@ using DG.Tweening;
 using SimpleLocalization.Models;
 using System;
 using UnityEngine;
-using VELVADOR.Tasks;
 using VELVADOR.Serialization;
 using System.Collections.Generic;
 using System.Linq;

@@ -42,7 +42,7 @@ public class Skill
 	{
 		string text = string.Empty;
 		// The count unit text is seconds or throws, chosen by CountType.
-		string parameterText = Sl.GetValue(CountType == SkillCountType.Seconds ? "NSeconds" : "NThrows", Count);
+		string parameterText = Sl.GetValue(CountType == SkillCountType.Duration ? "NSeconds" : "NThrows", Count);
 		// Types not listed produce empty text.
 		switch (Type)
 		{

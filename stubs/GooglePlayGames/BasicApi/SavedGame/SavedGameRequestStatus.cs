@@ -1,0 +1,12 @@
+// Stand-in for Google Play Games' SavedGameRequestStatus (no Play services here): outcome of a saved game request.
+namespace GooglePlayGames.BasicApi.SavedGame
+{
+    public enum SavedGameRequestStatus
+    {
+        Success = 1,
+        TimeoutError = -1,
+        InternalError = -2,
+        AuthenticationError = -3,
+        BadInputError = -4
+    }
+}
