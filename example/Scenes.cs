@@ -66,6 +66,9 @@ public static class Scenes
         Label(online.transform, "_friendButton", "With Friends");
 
         var customization = AddScreen<CustomizationScreen>(main);
+        Label(customization.transform, "_ballsButton", "Balls");
+        Label(customization.transform, "_locationsButton", "Locations");
+        Label(customization.transform, "_skillsButton", "Skills");
         AddScreen<AvatarScreen>(online);
         AddScreen<BallsSelectScreen>(customization);
         AddScreen<LocationsSelectScreen>(customization);
@@ -86,6 +89,12 @@ public static class Scenes
         camera.AddComponent<Screenshoter>();
 
         var game = Add<Game>("Game");
+        Label(game.transform, "_gamePanel/_starButton", "Start");
+        Label(game.transform, "_gamePanel/_exitButton", "Exit");
+        Label(game.transform, "_skillButton", "Skill");
+        Label(game.transform, "_tutorialButton", "Got it");
+        Label(game.transform, "_restartButton", "Rematch");
+        Label(game.transform, "_exitButton", "Exit");
         // Prefabs are kept inactive: the thrower makes its balls and aim points from them.
         foreach (var ball in game.GetComponentsInChildren<Ball>(true))
         {
