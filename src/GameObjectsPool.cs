@@ -117,13 +117,13 @@ public class GameObjectsPool<T> : IEnumerable<T> where T : Component {
 
     public void DestroyAll() {
         foreach (T poolObject in _active) {
-            UnityEngine.Object.Destroy(poolObject);
+            UnityEngine.Object.Destroy(poolObject.gameObject);
         }
 
         _active.Clear();
 
         foreach (T poolObject in _disabled) {
-            UnityEngine.Object.Destroy(poolObject);
+            UnityEngine.Object.Destroy(poolObject.gameObject);
         }
 
         _disabled.Clear();
