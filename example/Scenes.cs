@@ -72,12 +72,17 @@ public static class Scenes
         AddScreen<AvatarScreen>(online);
         AddScreen<BallsSelectScreen>(customization);
         AddScreen<LocationsSelectScreen>(customization);
-        AddScreen<SkillsSelectScreen>(customization);
+        Label(AddScreen<SkillsSelectScreen>(customization).transform, "_buyButton", "Buy");
         AddScreen<DailyGoalsScreen>(main);
         AddScreen<OptionsScreen>(main);
         AddScreen<ShopScreen>(main);
         AddScreen<StatisticsScreen>(main);
         AddScreen<PlayersSearchScreen>(online);
+        foreach (var field in UnityEngine.Object.FindObjectsOfType<ListField>(true))
+        {
+            Label(field.transform, "_prevButton", "<");
+            Label(field.transform, "_nextButton", ">");
+        }
     }
 
     private static void BuildLocation()

@@ -209,7 +209,7 @@ public class MessageBox : MonoBehaviour
 		_instance._additionalButton.gameObject.SetActive(config.HasAdditional);
 
 		_instance._okButton.GetComponentInChildren<Text>().text = (string.IsNullOrEmpty(config.OkName) ? OkDefaultText : config.OkName);
-		_instance._cancelButton.GetComponentInChildren<Text>().text = (string.IsNullOrEmpty(config.CancelName) ? CancelDefaultText : config.CancelName);
+		_instance._cancelButton.GetComponentInChildren<Text>(true).text = (string.IsNullOrEmpty(config.CancelName) ? CancelDefaultText : config.CancelName);
 		// Without a name, the additional button keeps whatever label it last had.
 		if (!string.IsNullOrEmpty(config.AdditionalName))
 		{

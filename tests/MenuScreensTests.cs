@@ -1,0 +1,91 @@
+using System.Linq;
+using Xunit;
+
+public class MenuScreensTests
+{
+    private static readonly string[] OpenConsole = { "wait 4", "click Console/_openButton" };
+
+    [Fact]
+    public void ShopGivesOneNewItemForItsPriceAndRefusesWithoutMoneyOrStock()
+    {
+        using (var session = new Session())
+        {
+            var screens = session.Run("wait 4", "click MainScreen/_shopButton", "wait 1", "click ShopScreen/_buyButton", "wait 1", "screen",
+                "click ShopScreen/_buyButton", "wait 1", "screen", "click MessageBox/_root/_okButton", "wait 1",
+                "click ShopScreen/_showScreenButton", "wait 1", "click MainScreen/_customizationButton", "wait 1", "screen").Split("> screen");
+
+            var save = session.Save;
+            Assert.Equal(0, save.Money);
+            Assert.Equal(3, save.GetBalls().Length + save.GetLocations().Length - 2);
+            Assert.Contains("_moneyText \"0\"", screens[1]);
+            Assert.Contains("_contentText \"Not enough coins.\"", screens[2]);
+            Assert.Contains(save.GetNewBallsCount() > 0 ? "_ballNew" : "_locationNew", screens[3]);
+        }
+        using (var session = new Session())
+        {
+            var screens = session.Run(OpenConsole.Concat(new[] { "click Console/_actions/Game/Open All Stuff", "click Console/_openButton",
+                "click Console/_actions/Money/+1000 money", "click MainScreen/_shopButton", "wait 1", "click ShopScreen/_buyButton",
+                "wait 1", "screen" }).ToArray()).Split("> screen");
+
+            Assert.Contains("_contentText \"You already own every ball and location!\"", screens[1]);
+            Assert.Equal(1100, session.Save.Money);
+        }
+    }
+
+    [Fact]
+    public void ChosenBallAndLocationAreSavedAndShown()
+    {
+        using (var session = new Session())
+        {
+            string output = Session.LastScreen(session.Run("wait 4", "click MainScreen/_customizationButton", "wait 1",
+                "click CustomizationScreen/_ballsButton", "wait 1", "toggle BallsSelectScreen/Icon 2/_toggle",
+                "click BallsSelectScreen/_showScreenButton", "wait 1", "click CustomizationScreen/_locationsButton", "wait 1",
+                "toggle LocationsSelectScreen/Icon 2/_toggle", "click LocationsSelectScreen/_showScreenButton", "wait 1", "screen"));
+
+            Assert.Contains("_renderer [texture 02]", output);
+            Assert.Contains("_locationImage [image 02]", output);
+            Assert.Contains("_back [image 02]", output);
+            Assert.Equal(2, session.Save.Ball);
+            Assert.Equal(2, session.Save.Location);
+        }
+    }
+
+    [Fact]
+    public void SkillIsBoughtOnlyWithItsLevelAndPrice()
+    {
+        using (var session = new Session())
+        {
+            var screens = session.Run(OpenConsole.Concat(new[] { "click Console/_actions/Money/-100 money", "click Console/_openButton",
+                "click MainScreen/_customizationButton", "wait 1", "click CustomizationScreen/_skillsButton", "wait 1",
+                "click SkillsSelectScreen/_buyButton", "wait 1", "screen", "click MessageBox/_root/_okButton", "wait 1",
+                "click Console/_openButton", "click Console/_actions/Level/+10 level", "click Console/_openButton",
+                "click SkillsSelectScreen/_buyButton", "wait 1", "screen", "click MessageBox/_root/_okButton", "wait 1",
+                "click Console/_openButton", "click Console/_actions/Money/+100 money", "click Console/_openButton",
+                "click SkillsSelectScreen/_buyButton", "wait 1", "toggle SkillsSelectScreen/Icon 2/_toggle",
+                "click SkillsSelectScreen/_showScreenButton", "wait 1", "screen" }).ToArray()).Split("> screen");
+
+            Assert.Contains("\"This skill needs level 10.\"", screens[1]);
+            Assert.Contains("\"Not enough coins.\"", screens[2]);
+            Assert.Contains("_text \"Multiplier: x3 points for 7 seconds\"", screens[3]);
+            var save = session.Save;
+            Assert.Equal(new[] { 0, 1, 2 }, save.GetSkills());
+            Assert.Equal(2, save.Skill);
+            Assert.Equal(0, save.Money);
+        }
+    }
+
+    [Fact]
+    public void OptionsPersistOverARestart()
+    {
+        using (var session = new Session())
+        {
+            session.Run("wait 4", "click MainScreen/_optionsButton", "wait 1", "toggle OptionsScreen/_musicToggle",
+                "click OptionsScreen/_languageField/_nextButton");
+            string output = Session.LastScreen(session.Run("wait 4", "click MainScreen/_optionsButton", "wait 1", "screen"));
+
+            Assert.Contains("_musicToggle [off]\n    Label \"Музыка\"", output);
+            Assert.Contains("_soundsToggle [on]", output);
+            Assert.Contains("_valueText \"Русский\"", output);
+        }
+    }
+}
