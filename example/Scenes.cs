@@ -69,11 +69,24 @@ public static class Scenes
         Label(customization.transform, "_ballsButton", "Balls");
         Label(customization.transform, "_locationsButton", "Locations");
         Label(customization.transform, "_skillsButton", "Skills");
-        AddScreen<AvatarScreen>(online);
+        var avatar = AddScreen<AvatarScreen>(online);
+        Label(avatar.transform, "_doneButton", "Done");
+        Label(online.transform, "_avatarButton", "Avatar");
+        // The gender toggles are one group: turning one on turns the other off.
+        var male = avatar.transform.Find("_maleToggle").GetComponent<Toggle>();
+        var female = avatar.transform.Find("_femaleToggle").GetComponent<Toggle>();
+        Label(avatar.transform, "_maleToggle", "Male");
+        Label(avatar.transform, "_femaleToggle", "Female");
+        male.onValueChanged.AddListener(isOn => female.isOn = !isOn);
+        female.onValueChanged.AddListener(isOn => male.isOn = !isOn);
         AddScreen<BallsSelectScreen>(customization);
         AddScreen<LocationsSelectScreen>(customization);
         Label(AddScreen<SkillsSelectScreen>(customization).transform, "_buyButton", "Buy");
-        AddScreen<DailyGoalsScreen>(main);
+        var dailyGoals = AddScreen<DailyGoalsScreen>(main);
+        for (int i = 0; i < 3; i++)
+        {
+            Label(dailyGoals.transform, "_goalsIcons" + i + "/_claimButton", "Claim");
+        }
         AddScreen<OptionsScreen>(main);
         AddScreen<ShopScreen>(main);
         AddScreen<StatisticsScreen>(main);
