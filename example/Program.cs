@@ -188,6 +188,11 @@ public static class Program
         {
             builder.Append(" [texture ").Append(renderer.material.mainTexture.name).Append(']');
         }
+        var audio = transform.GetComponent<AudioSource>();
+        if (audio != null && audio.LastPlayed != null)
+        {
+            builder.Append(" [sound ").Append(audio.LastPlayed.name).Append(']');
+        }
         var toggle = transform.GetComponent<Toggle>();
         if (toggle != null)
         {

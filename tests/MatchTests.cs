@@ -55,6 +55,7 @@ public class MatchTests : IDisposable
             Assert.Contains("_ballsText \"Balls: 3 (best: 3)\"", output);
             Assert.Contains("_accuracyText \"Accuracy: 75%\"", output);
             Assert.Contains("\"Score 2 balls Hoop\"", output);
+            Assert.Contains("_sounds [sound Board]", output);
 
             // "Score 3 balls" and "Score 2 balls Board" paid 5 each and gave way to goals 3 and 4.
             var save = session.Save;

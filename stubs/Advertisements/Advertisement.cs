@@ -1,33 +1,11 @@
-// Stand-in for Unity Ads' Advertisement (no ad network here): prints the placement and reports a result at once.
+// Stand-in for Unity Ads' Advertisement (no ad network here): prints the placement and reports a finished ad at once.
 namespace UnityEngine.Advertisements
 {
-    /// <summary>
-    /// Ready and NextResult go back to their defaults when the engine is reset.
-    /// </summary>
     public static class Advertisement
     {
-        /// <summary>
-        /// What IsReady answers; tests set it to false for "no ad available".
-        /// </summary>
-        public static bool Ready = true;
-
-        /// <summary>
-        /// The result the next shown ads report to their callback; tests set Skipped or Failed.
-        /// </summary>
-        public static ShowResult NextResult = ShowResult.Finished;
-
-        static Advertisement()
-        {
-            Engine.ResetDone += () =>
-            {
-                Ready = true;
-                NextResult = ShowResult.Finished;
-            };
-        }
-
         public static bool IsReady(string placementId)
         {
-            return Ready;
+            return true;
         }
 
         public static void Show(string placementId)
@@ -40,7 +18,7 @@ namespace UnityEngine.Advertisements
             Debug.Log("[Ad] " + placementId);
             if (showOptions != null && showOptions.resultCallback != null)
             {
-                showOptions.resultCallback(NextResult);
+                showOptions.resultCallback(ShowResult.Finished);
             }
         }
     }

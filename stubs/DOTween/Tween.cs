@@ -11,7 +11,6 @@ namespace DG.Tweening
     {
         internal float Delay;
         internal Ease Ease = Ease.OutQuad;
-        internal bool IsIndependentUpdate;
         internal bool IsRelative;
         internal int Loops = 1;
         internal LoopType LoopType = LoopType.Restart;

@@ -30,7 +30,7 @@ namespace DG.Tweening
         /// was destroyed is killed quietly; one that throws is logged and killed, as DOTween's safe
         /// mode does.
         /// </summary>
-        private static void OnTicked(float deltaTime, float unscaledDeltaTime)
+        private static void OnTicked(float deltaTime)
         {
             Tween[] tweens = _tweens.ToArray();
             foreach (Tween tween in tweens)
@@ -48,7 +48,7 @@ namespace DG.Tweening
 
                 try
                 {
-                    tween.Advance(tween.IsIndependentUpdate ? unscaledDeltaTime : deltaTime);
+                    tween.Advance(deltaTime);
                 }
                 catch (Exception exception)
                 {

@@ -18,12 +18,9 @@ namespace DG.Tweening
             return t;
         }
 
-        /// <summary>
-        /// True runs the tween on unscaled time, so it plays while Time.timeScale is 0.
-        /// </summary>
+        /// <summary>Time is never scaled here, so unscaled updates change nothing.</summary>
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
         {
-            t.IsIndependentUpdate = isIndependentUpdate;
             return t;
         }
 

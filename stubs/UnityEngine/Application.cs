@@ -1,11 +1,9 @@
-// Stand-in for UnityEngine's Application (no engine here): data paths chosen by the host, language, OpenURL/Quit that print.
+// Stand-in for UnityEngine's Application (no engine here): data paths chosen by the host, English, OpenURL/Quit that print.
 namespace UnityEngine
 {
     public static class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
-
-        private static SystemLanguage _systemLanguage = SystemLanguage.English;
 
         /// <summary>Raised by every Debug.Log*.</summary>
         public static event LogCallback logMessageReceived;
@@ -14,11 +12,9 @@ namespace UnityEngine
 
         public static string dataPath { get; internal set; }
 
-        /// <summary>English unless the host sets it.</summary>
         public static SystemLanguage systemLanguage
         {
-            get { return _systemLanguage; }
-            set { _systemLanguage = value; }
+            get { return SystemLanguage.English; }
         }
 
         public static void OpenURL(string url)

@@ -36,7 +36,6 @@ namespace UnityEngine
         public string tag
         {
             get { return _gameObject.tag; }
-            set { _gameObject.tag = value; }
         }
 
         public bool CompareTag(string tag)

@@ -39,11 +39,6 @@ namespace UnityEngine
             get { return _transform; }
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public string tag
         {
             get { return _tag; }
@@ -134,33 +129,10 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>()
-        {
-            List<T> result = new List<T>();
-            foreach (Component component in _components)
-            {
-                if (component is T)
-                {
-                    result.Add((T)(object)component);
-                }
-            }
-            return result.ToArray();
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return GetComponentInChildren<T>(false);
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             T[] all = GetComponentsInChildren<T>(includeInactive);
             return all.Length > 0 ? all[0] : default(T);
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false);
         }
 
         /// <summary>This object and its descendants, depth first; inactive ones only when asked.</summary>
@@ -203,19 +175,6 @@ namespace UnityEngine
                 current = current.parent;
             }
             return default(T);
-        }
-
-        /// <summary>The first active object with the tag.</summary>
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in Engine.AllObjects())
-            {
-                if (go.activeInHierarchy && go.CompareTag(tag))
-                {
-                    return go;
-                }
-            }
-            return null;
         }
 
     }

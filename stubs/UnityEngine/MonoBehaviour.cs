@@ -58,11 +58,6 @@ namespace UnityEngine
             Coroutines.Stop(this, methodName);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Coroutines.Stop(this, routine);
-        }
-
         public void StopCoroutine(Coroutine routine)
         {
             Coroutines.Stop(routine);

@@ -121,11 +121,6 @@ namespace UnityEngine
             return (T)Engine.Clone(original, parent, false, Vector3.zero, Quaternion.identity);
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Engine.Clone(original, null, true, position, rotation);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
             return (T)Engine.Clone(original, parent, true, position, rotation);
@@ -146,11 +141,6 @@ namespace UnityEngine
                 return found;
             }
             return null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return FindObjectsOfType<T>(false);
         }
 
         public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object

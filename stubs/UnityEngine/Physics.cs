@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public static class Physics
     {
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+        public static Vector3 gravity { get; } = new Vector3(0f, -9.81f, 0f);
 
         /// <summary>There is no collision world here: a line never hits anything.</summary>
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask)
@@ -15,15 +15,14 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
+        public Vector3 point { get; }
+        public Vector3 normal { get; }
     }
 
     public class Rigidbody : Component
     {
         [SerializeField] private Vector3 _velocity;
         [SerializeField] private bool _isKinematic;
-        [SerializeField] private bool _useGravity = true;
 
         public Vector3 velocity
         {
@@ -36,12 +35,6 @@ namespace UnityEngine
         {
             get { return _isKinematic; }
             set { _isKinematic = value; }
-        }
-
-        public bool useGravity
-        {
-            get { return _useGravity; }
-            set { _useGravity = value; }
         }
     }
 
@@ -91,19 +84,9 @@ namespace UnityEngine
 
     public struct ClothSphereColliderPair
     {
+        /// <summary>Nothing collides with the cloth here: the sphere is not kept.</summary>
         public ClothSphereColliderPair(SphereCollider a)
         {
-            first = a;
-            second = null;
         }
-
-        public ClothSphereColliderPair(SphereCollider a, SphereCollider b)
-        {
-            first = a;
-            second = b;
-        }
-
-        public SphereCollider first { get; set; }
-        public SphereCollider second { get; set; }
     }
 }

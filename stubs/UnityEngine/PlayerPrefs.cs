@@ -57,11 +57,6 @@ namespace UnityEngine
             return _values.ContainsKey(key);
         }
 
-        public static void DeleteAll()
-        {
-            _values.Clear();
-        }
-
         public static void Save()
         {
             StringBuilder text = new StringBuilder();

@@ -1,11 +1,7 @@
 // Stand-in for UnityEngine's rendering types (no engine here, nothing is drawn): Renderer, Material, SpriteRenderer, TextMesh, Sprite, Texture2D, Gizmos.
 namespace UnityEngine
 {
-    public class Texture : Object
-    {
-    }
-
-    public class Texture2D : Texture
+    public class Texture2D : Object
     {
         internal Texture2D()
         {
@@ -14,18 +10,14 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        internal Sprite(Texture2D texture)
+        internal Sprite()
         {
-            this.texture = texture;
-            name = texture.name;
         }
-
-        public Texture2D texture { get; private set; }
     }
 
     public class Material : Object
     {
-        public Material(Material source)
+        internal Material(Material source)
         {
             name = source.name;
             color = source.color;
@@ -39,7 +31,7 @@ namespace UnityEngine
 
         public Color color { get; set; } = Color.white;
 
-        public Texture mainTexture { get; set; }
+        public Texture2D mainTexture { get; set; }
     }
 
     public class Renderer : Component
@@ -60,11 +52,6 @@ namespace UnityEngine
                 }
                 return _sharedMaterial;
             }
-            set
-            {
-                _sharedMaterial = value;
-                _ownsMaterial = true;
-            }
         }
     }
 
@@ -74,14 +61,7 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        [SerializeField] private Sprite _sprite;
         [SerializeField] private Color _color = Color.white;
-
-        public Sprite sprite
-        {
-            get { return _sprite; }
-            set { _sprite = value; }
-        }
 
         public Color color
         {
@@ -93,18 +73,11 @@ namespace UnityEngine
     public class TextMesh : Component
     {
         [SerializeField] private string _text = string.Empty;
-        [SerializeField] private Color _color = Color.white;
 
         public string text
         {
             get { return _text; }
             set { _text = value; }
-        }
-
-        public Color color
-        {
-            get { return _color; }
-            set { _color = value; }
         }
     }
 

@@ -13,11 +13,6 @@ namespace UnityEngine
         }
 
         public string text { get; private set; }
-
-        public override string ToString()
-        {
-            return text;
-        }
     }
 
     public static class Resources
@@ -157,7 +152,7 @@ namespace UnityEngine
             string name = Path.GetFileNameWithoutExtension(file);
             if (assetType == typeof(Sprite))
             {
-                asset = new Sprite((Texture2D)LoadFile(file, typeof(Texture2D)));
+                asset = new Sprite();
             }
             else if (assetType == typeof(Texture2D))
             {

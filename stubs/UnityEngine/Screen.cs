@@ -45,11 +45,6 @@ namespace UnityEngine
             get { return "PC (" + RuntimeInformation.OSArchitecture + ")"; }
         }
 
-        public static string deviceName
-        {
-            get { return Environment.MachineName; }
-        }
-
         public static string operatingSystem
         {
             get { return RuntimeInformation.OSDescription; }
@@ -110,11 +105,6 @@ namespace UnityEngine
         {
             int scale = Math.Max(1, superSize);
             Png.WriteBlank(filename, Screen.width * scale, Screen.height * scale);
-        }
-
-        public static void CaptureScreenshot(string filename)
-        {
-            CaptureScreenshot(filename, 1);
         }
     }
 

@@ -65,7 +65,6 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick
         {
             get { return _onClick; }
-            set { _onClick = value; }
         }
     }
 
@@ -81,7 +80,6 @@ namespace UnityEngine.UI
         public ToggleEvent onValueChanged
         {
             get { return _onValueChanged; }
-            set { _onValueChanged = value; }
         }
 
         /// <summary>Setting a different value raises onValueChanged.</summary>
@@ -108,7 +106,6 @@ namespace UnityEngine.UI
         public RectTransform content
         {
             get { return _content; }
-            set { _content = value; }
         }
 
         public float horizontalNormalizedPosition
