@@ -231,7 +231,7 @@ public class Game : MonoBehaviour
     /// Init: a player not known yet joins (Data: its AvatarInfo); Score: Data is the sender's total;
     /// WantRestart: the sender wants a rematch; UpdateLevel: Data is the sender's new level.
     /// </summary>
-    public void OnMessage(NetMessage message)
+    private void OnMessage(NetMessage message)
     {
         var player = _players.FirstOrDefault(p => p.Name == message.PlayerName);
         if (message.Type == NetMessageType.Init)

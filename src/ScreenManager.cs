@@ -8,7 +8,7 @@ public static class ScreenManager
     /// <summary>
     /// The screen shown now. After a scene load it is a destroyed screen, which compares equal to null.
     /// </summary>
-    public static BaseScreen Current { get; private set; }
+    private static BaseScreen _current;
 
     /// <summary>
     /// The screen shown before the current one; null on the first Show after the Menu scene loads.
@@ -34,13 +34,13 @@ public static class ScreenManager
     {
         // The current screen hides first: a back button's direction flag is read by both the Hide
         // and the next Show, and the Show clears it.
-        if (Current != null && Current != screen)
+        if (_current != null && _current != screen)
         {
-            Current.Hide();
+            _current.Hide();
         }
 
-        Last = Current;
-        Current = screen;
+        Last = _current;
+        _current = screen;
         screen.Show(data);
     }
 }

@@ -39,8 +39,6 @@ namespace SimpleLocalization.Models
 
         public static IList<Language> Languages { get { return new ReadOnlyCollection<Language>(_languages); } }
 
-        public static string CurrentLanguage { get { return _currentLanguage; } }
-
         public static bool IsLanguageExist(string id)
         {
             return Array.Exists(_languages, l => l.Id == id);
