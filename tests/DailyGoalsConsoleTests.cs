@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// Daily goals, the return to the menu with its rate prompt, and the debug console.
+/// Daily goals, the avatar, the return to the menu with its rate prompt, the dialogs and the debug console.
 /// </summary>
 public class DailyGoalsConsoleTests
 {
@@ -77,6 +77,43 @@ public class DailyGoalsConsoleTests
             Assert.Contains("_timeText \"4\"", screens[3]);
             Assert.Contains("[Log] Money: 200", output);
             Assert.Equal(200, session.Save.Money);
+        }
+    }
+
+    [Fact]
+    public void AvatarChoicesAreSavedAndShownOnTheOnlineScreen()
+    {
+        using (var session = new Session())
+        {
+            string output = Session.LastScreen(session.Run(new[] { "wait 4", "click MainScreen/_onlineButton", "wait 1",
+                    "click AvatarScreen/_femaleToggle", "click AvatarScreen/_headField/_nextButton" }
+                .Concat(Enumerable.Repeat("click AvatarScreen/_hairField/_nextButton", 9))
+                .Concat(new[] { "click AvatarScreen/_doneButton", "wait 1", "screen" }).ToArray()));
+
+            var avatar = session.Save.Avatar;
+            Assert.False(avatar.IsMale);
+            Assert.Equal(2, avatar.Head);
+            Assert.Equal(11, avatar.Hair);
+            Assert.True(session.Save.WasOnline);
+            // Hair 11 is the third hair in the first colour, which has a back part.
+            Assert.Contains("_avatar\n    _back\n    _head [image 2]\n    _hairBack [image 3]\n    _hair [image 3]", output);
+        }
+    }
+
+    [Fact]
+    public void ExitAsksFirstAndLinksOpen()
+    {
+        using (var session = new Session())
+        {
+            string output = session.Run("wait 4", "click MainScreen/_GPButton", "click MainScreen/_exitButton", "wait 1", "screen",
+                "click MessageBox/_root/_cancelButton", "wait 1", "click MainScreen/_exitButton", "wait 1", "click MessageBox/_root/_okButton",
+                "wait 1", "screen");
+
+            Assert.Contains("[OpenURL] https://play.google.com/store/apps/developer?id=RalsaNor", output);
+            Assert.Contains("_contentText \"Do you really want to quit the game?\"", output);
+            // No keeps the game running; Yes quits at once, so the last commands never run.
+            Assert.True(output.IndexOf("[Quit]") > output.IndexOf("> click MessageBox/_root/_okButton"));
+            Assert.EndsWith("[Quit]\n", output);
         }
     }
 }

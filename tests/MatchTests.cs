@@ -88,6 +88,8 @@ public class MatchTests : IDisposable
             Assert.Contains("_scoreText \"0\"", screens[3]);
             Assert.Contains("_timeText \"59\"", screens[3]);
             Assert.Contains("MainScreen", screens[4]);
+            // Back in the menu over a minute after the first start: the interstitial ad.
+            Assert.Contains("[Ad] video", screens[3]);
             // The bonus part is no match of its own: two matches in all.
             Assert.Equal(2, session.Save.GetStatistics(StatisticsType.Matches));
         }

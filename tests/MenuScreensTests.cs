@@ -88,4 +88,26 @@ public class MenuScreensTests
             Assert.Contains("_valueText \"Русский\"", output);
         }
     }
+
+    [Fact]
+    public void StatisticsShowTheSave()
+    {
+        using (var session = new Session())
+        {
+            session.Run("wait 4");
+            var save = session.Save;
+            save.SetStatistics(StatisticsType.MaxScore, 42);
+            save.SetStatistics(StatisticsType.RatingMatchesWins, 3);
+            save.Level = 4;
+            save.Xp = 120;
+            session.Save = save;
+
+            string output = Session.LastScreen(session.Run("wait 4", "click MainScreen/_statisticsButton", "wait 1", "screen"));
+
+            Assert.Contains("_statisticsText \"Best score: 42\\nMost balls scored: 0\\nBest throw: 0\\nMatches: 0\\nOnline matches: 0\\n"
+                + "Rating matches: 0\\nRating wins: 3\"", output);
+            Assert.Contains("_levelText \"Level 4\"", output);
+            Assert.Contains("_xpText \"XP: 120/375\"", output);
+        }
+    }
 }

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// The decor scripts of a location, run in the host's location scene in this process.
+/// </summary>
+public class LocationDecorTests : IDisposable
+{
+    private readonly string _dataPath = Path.Combine(Path.GetTempPath(), "basketball-" + Guid.NewGuid().ToString("N"));
+
+    public void Dispose()
+    {
+        Engine.Reset(_dataPath);
+        Directory.Delete(_dataPath, true);
+    }
+
+    [Fact]
+    public void DecorMovesAndTheKeyTakesAScreenshot()
+    {
+        Directory.CreateDirectory(_dataPath);
+        Engine.Reset(_dataPath);
+        Scenes.Register();
+        SceneManager.LoadScene("First");
+        Engine.Run(4);
+        SceneManager.LoadScene("Location 1");
+        Engine.Run(0.1f);
+
+        var fan = Engine.Find("Windmill/_fan").transform;
+        var rotator = Engine.Find("Rotator").transform;
+        var wave = Engine.Find("Wave").transform;
+        float fanAngle = fan.localEulerAngles.z;
+        float rotatorAngle = rotator.eulerAngles.y;
+        Assert.Equal(Vector3.one * 3, wave.localScale);
+
+        Engine.Run(12);
+        Assert.NotEqual(fanAngle, fan.localEulerAngles.z);
+        Assert.NotEqual(rotatorAngle, rotator.eulerAngles.y);
+        Assert.True(wave.localScale.x < 3);
+        // The shadow lies on the ground under the object, faded by its height.
+        var shadow = Engine.Find("_shadow");
+        Assert.Equal(new Vector3(0, 0.05f, 0), shadow.transform.position);
+        Assert.Equal(0f, shadow.GetComponent<ParticlesRenderElement>().Color.a);
+
+        Engine.PressKey(KeyCode.Print);
+        Engine.Step();
+        Assert.Single(Directory.GetFiles(Path.Combine(_dataPath, "Screenshots"), "*.png"));
+    }
+}
