@@ -27,9 +27,9 @@ namespace DG.Tweening
             if (mode == RotateMode.Fast)
             {
                 lerp = (a, b, t) => new Vector3(
-                    a.x + ShortAngle(b.x - a.x) * t,
-                    a.y + ShortAngle(b.y - a.y) * t,
-                    a.z + ShortAngle(b.z - a.z) * t);
+                    a.x + Mathf.DeltaAngle(a.x, b.x) * t,
+                    a.y + Mathf.DeltaAngle(a.y, b.y) * t,
+                    a.z + Mathf.DeltaAngle(a.z, b.z) * t);
             }
 
             return new ValueTweener<Vector3>(target, getter, setter, endValue, duration, lerp, AddVector);
@@ -45,29 +45,15 @@ namespace DG.Tweening
                 (a, b) => new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a));
         }
 
+        /// <summary>Unclamped: eases such as OutBack go past the end.</summary>
         private static Vector3 LerpVector(Vector3 a, Vector3 b, float t)
         {
-            return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
+            return a + (b - a) * t;
         }
 
         private static Vector3 AddVector(Vector3 a, Vector3 b)
         {
-            return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-        }
-
-        private static float ShortAngle(float difference)
-        {
-            difference %= 360f;
-            if (difference > 180f)
-            {
-                difference -= 360f;
-            }
-            else if (difference < -180f)
-            {
-                difference += 360f;
-            }
-
-            return difference;
+            return a + b;
         }
     }
 }

@@ -1,34 +1,18 @@
 // Stand-in for Unity's Instantiate (no engine here): clones an object tree, copying serialized fields and remapping references inside it.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
     public static partial class Engine
     {
-        private const int MaxCopyDepth = 8;
-
         /// <summary>Marks a field value Instantiate leaves as the fresh instance made it.</summary>
         private static readonly object KeepFresh = new object();
 
         internal static Object Clone(Object original, Transform parent, bool hasPose, Vector3 position, Quaternion rotation)
         {
-            if (original == null)
-            {
-                throw new ArgumentException("The Object you want to instantiate is null.");
-            }
-            GameObject source = original as GameObject;
-            if (source == null && original is Component)
-            {
-                source = ((Component)original).gameObject;
-            }
-            if (source == null)
-            {
-                return original.CloneAsset();
-            }
+            GameObject source = original as GameObject ?? ((Component)original).gameObject;
 
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -54,7 +38,7 @@ namespace UnityEngine
             {
                 if (pair.Key is Component && !(pair.Key is Transform))
                 {
-                    CopyFields(pair.Key, pair.Value, pair.Key.GetType(), map, 0);
+                    CopyFields(pair.Key, pair.Value, map);
                 }
             }
 
@@ -131,11 +115,11 @@ namespace UnityEngine
             return copy;
         }
 
-        private static void CopyFields(object source, object target, Type type, Dictionary<object, object> map, int depth)
+        private static void CopyFields(object source, object target, Dictionary<object, object> map)
         {
-            foreach (FieldInfo field in SerializedFields(type))
+            foreach (FieldInfo field in SerializedFields(source.GetType()))
             {
-                object value = CopyValue(field.GetValue(source), map, depth);
+                object value = CopyValue(field.GetValue(source), map);
                 if (!ReferenceEquals(value, KeepFresh))
                 {
                     field.SetValue(target, value);
@@ -144,62 +128,33 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// What Unity's serializer would carry over: values, references (remapped inside the clone),
-        /// arrays and lists of those, and [Serializable] classes of the game. Anything else keeps the
-        /// fresh instance's value.
+        /// What Unity's serializer would carry over here: values and references (remapped inside the
+        /// clone), and arrays of them. Anything else keeps the fresh instance's value.
         /// </summary>
-        private static object CopyValue(object value, Dictionary<object, object> map, int depth)
+        private static object CopyValue(object value, Dictionary<object, object> map)
         {
-            if (value == null)
-            {
-                return null;
-            }
             Object unityObject = value as Object;
             if (!ReferenceEquals(unityObject, null))
             {
                 object mapped;
                 return map.TryGetValue(unityObject, out mapped) ? mapped : value;
             }
-            Type type = value.GetType();
-            if (type.IsPrimitive || type.IsEnum || type.IsValueType || value is string)
-            {
-                return value;
-            }
-            if (depth >= MaxCopyDepth)
-            {
-                return KeepFresh;
-            }
             Array array = value as Array;
             if (array != null)
             {
-                Array copy = Array.CreateInstance(type.GetElementType(), array.Length);
+                Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
                 for (int i = 0; i < array.Length; i++)
                 {
-                    object item = CopyValue(array.GetValue(i), map, depth + 1);
-                    copy.SetValue(ReferenceEquals(item, KeepFresh) ? null : item, i);
+                    object item = CopyValue(array.GetValue(i), map);
+                    if (ReferenceEquals(item, KeepFresh))
+                    {
+                        return KeepFresh;
+                    }
+                    copy.SetValue(item, i);
                 }
                 return copy;
             }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                IList copy = (IList)Activator.CreateInstance(type);
-                foreach (object element in (IList)value)
-                {
-                    object item = CopyValue(element, map, depth + 1);
-                    copy.Add(ReferenceEquals(item, KeepFresh) ? null : item);
-                }
-                return copy;
-            }
-            if (type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(type)
-                && type.Assembly != typeof(object).Assembly && !(type.Namespace ?? string.Empty).StartsWith("System", StringComparison.Ordinal))
-            {
-                object copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-                    ? Activator.CreateInstance(type, true)
-                    : RuntimeHelpers.GetUninitializedObject(type);
-                CopyFields(value, copy, type, map, depth + 1);
-                return copy;
-            }
-            return KeepFresh;
+            return value == null || value is string || value.GetType().IsValueType ? value : KeepFresh;
         }
     }
 }

@@ -26,14 +26,12 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour Owner;
-        internal readonly IEnumerator Routine;
         internal readonly string MethodName;
         internal readonly Stack<IEnumerator> Stack = new Stack<IEnumerator>();
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
             Owner = owner;
-            Routine = routine;
             MethodName = methodName;
             Stack.Push(routine);
         }
@@ -59,20 +57,11 @@ namespace UnityEngine
             _running.Clear();
         }
 
-        internal static void ReportInactive(MonoBehaviour owner)
-        {
-            Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
-        }
-
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
-            if (routine == null)
+            if (!owner.gameObject.activeInHierarchy)
             {
-                throw new NullReferenceException("routine is null");
-            }
-            if (owner == null || !owner.gameObject.activeInHierarchy)
-            {
-                ReportInactive(owner);
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
             Coroutine coroutine = new Coroutine(owner, routine, methodName);
@@ -195,17 +184,6 @@ namespace UnityEngine
             foreach (Coroutine coroutine in _running)
             {
                 if (coroutine.Owner == owner && coroutine.MethodName == methodName)
-                {
-                    coroutine.Done = true;
-                }
-            }
-        }
-
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine coroutine in _running)
-            {
-                if (ReferenceEquals(coroutine.Owner, owner) && ReferenceEquals(coroutine.Routine, routine))
                 {
                     coroutine.Done = true;
                 }

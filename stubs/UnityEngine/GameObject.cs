@@ -88,23 +88,6 @@ namespace UnityEngine
             return (T)Engine.AddComponent(this, typeof(T));
         }
 
-        /// <summary>Replaces the plain Transform by a RectTransform (AddComponent&lt;RectTransform&gt;).</summary>
-        internal RectTransform MakeRectTransform()
-        {
-            RectTransform rect = _transform as RectTransform;
-            if (rect != null)
-            {
-                return rect;
-            }
-            rect = new RectTransform();
-            rect.gameObject = this;
-            rect.TakeOver(_transform);
-            _transform.IsDestroyed = true;
-            _components[0] = rect;
-            _transform = rect;
-            return rect;
-        }
-
         public T GetComponent<T>()
         {
             foreach (Component component in _components)
@@ -176,6 +159,5 @@ namespace UnityEngine
             }
             return default(T);
         }
-
     }
 }

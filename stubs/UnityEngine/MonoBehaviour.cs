@@ -26,31 +26,13 @@ namespace UnityEngine
         /// <summary>Runs the named parameterless IEnumerator method (any visibility) as a coroutine that StopCoroutine(name) can stop.</summary>
         public Coroutine StartCoroutine(string methodName)
         {
-            MethodInfo method = null;
-            for (System.Type type = GetType(); type != null && method == null; type = type.BaseType)
-            {
-                foreach (MethodInfo candidate in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (candidate.Name == methodName && candidate.GetParameters().Length == 0
-                        && typeof(IEnumerator).IsAssignableFrom(candidate.ReturnType))
-                    {
-                        method = candidate;
-                        break;
-                    }
-                }
-            }
+            MethodInfo method = Messages.FindMethod(GetType(), methodName, null);
             if (method == null)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            if (!gameObject.activeInHierarchy)
-            {
-                Coroutines.ReportInactive(this);
-                return null;
-            }
-            IEnumerator routine = (IEnumerator)method.Invoke(this, null);
-            return Coroutines.Start(this, routine, methodName);
+            return Coroutines.Start(this, (IEnumerator)method.Invoke(this, null), methodName);
         }
 
         public void StopCoroutine(string methodName)

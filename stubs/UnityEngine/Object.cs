@@ -126,14 +126,6 @@ namespace UnityEngine
             return (T)Engine.Clone(original, parent, true, position, rotation);
         }
 
-        /// <summary>A shallow copy, for assets (materials, sprites...) that are not part of a scene.</summary>
-        internal Object CloneAsset()
-        {
-            Object copy = (Object)MemberwiseClone();
-            copy.name = name + "(Clone)";
-            return copy;
-        }
-
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (T found in Engine.FindObjects<T>(false))

@@ -7,8 +7,7 @@ using System.Text;
 namespace UnityEngine
 {
     /// <summary>
-    /// File format, one entry a line: type letter (i, f, s), a tab, the key escaped, a tab, the value
-    /// escaped ("\\", "\t" and "\n" escapes).
+    /// File format, one entry a line: type letter (i, f, s), a tab, the key, a tab, the value.
     /// </summary>
     public static class PlayerPrefs
     {
@@ -79,7 +78,7 @@ namespace UnityEngine
                     type = "s";
                     value = (string)pair.Value;
                 }
-                text.Append(type).Append('\t').Append(Escape(pair.Key)).Append('\t').Append(Escape(value)).Append('\n');
+                text.Append(type).Append('\t').Append(pair.Key).Append('\t').Append(value).Append('\n');
             }
             Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
             File.WriteAllText(FilePath, text.ToString());
@@ -100,8 +99,8 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                string key = Unescape(parts[1]);
-                string value = Unescape(parts[2]);
+                string key = parts[1];
+                string value = parts[2];
                 switch (parts[0])
                 {
                     case "i":
@@ -115,43 +114,6 @@ namespace UnityEngine
                         break;
                 }
             }
-        }
-
-        private static string Escape(string text)
-        {
-            return text.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
-        }
-
-        private static string Unescape(string text)
-        {
-            StringBuilder result = new StringBuilder();
-            for (int i = 0; i < text.Length; i++)
-            {
-                if (text[i] == '\\' && i + 1 < text.Length)
-                {
-                    i++;
-                    switch (text[i])
-                    {
-                        case 't':
-                            result.Append('\t');
-                            break;
-                        case 'n':
-                            result.Append('\n');
-                            break;
-                        case 'r':
-                            result.Append('\r');
-                            break;
-                        default:
-                            result.Append(text[i]);
-                            break;
-                    }
-                }
-                else
-                {
-                    result.Append(text[i]);
-                }
-            }
-            return result.ToString();
         }
     }
 }

@@ -17,9 +17,9 @@ namespace UnityEngine
 
     public static class Resources
     {
-        private static readonly string[] ImageExtensions = { ".png", ".jpg" };
-        private static readonly string[] TextExtensions = { ".txt", ".json", ".bytes", ".csv", ".xml" };
-        private static readonly string[] AudioExtensions = { ".wav", ".ogg", ".mp3" };
+        private const string ImageExtension = ".png";
+        private const string TextExtension = ".txt";
+        private const string AudioExtension = ".wav";
 
         /// <summary>Loaded assets by file and type, so the same asset is returned each time.</summary>
         private static readonly Dictionary<string, Object> _cache = new Dictionary<string, Object>();
@@ -36,24 +36,8 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object
         {
-            return (T)Load(path, typeof(T));
-        }
-
-        private static Object Load(string path, Type type)
-        {
-            string basePath = Path.Combine(Root, path.TrimEnd('/'));
-            foreach (string extension in ExtensionsFor(type))
-            {
-                if (File.Exists(basePath + extension))
-                {
-                    Object asset = LoadFile(basePath + extension, type);
-                    if (asset != null)
-                    {
-                        return asset;
-                    }
-                }
-            }
-            return null;
+            string file = Path.Combine(Root, path) + ExtensionFor(typeof(T));
+            return File.Exists(file) ? (T)LoadFile(file, typeof(T)) : null;
         }
 
         public static T[] LoadAll<T>(string path) where T : Object
@@ -82,13 +66,8 @@ namespace UnityEngine
             }
             List<string> files = new List<string>(Directory.GetFiles(folder, "*", SearchOption.AllDirectories));
             files.Sort(StringComparer.Ordinal);
-            List<string> extensions = new List<string>(ExtensionsFor(type));
             foreach (string file in files)
             {
-                if (!extensions.Contains(Path.GetExtension(file).ToLowerInvariant()))
-                {
-                    continue;
-                }
                 Object asset = LoadFile(file, type);
                 if (asset != null)
                 {
@@ -103,40 +82,36 @@ namespace UnityEngine
         {
         }
 
-        private static IEnumerable<string> ExtensionsFor(Type type)
+        /// <summary>The extension of the type's files (Object: none, as Load is never asked for it).</summary>
+        private static string ExtensionFor(Type type)
         {
-            List<string> extensions = new List<string>();
-            if (type.IsAssignableFrom(typeof(Texture2D)) || type == typeof(Sprite))
+            if (type == typeof(TextAsset))
             {
-                extensions.AddRange(ImageExtensions);
+                return TextExtension;
             }
-            if (type.IsAssignableFrom(typeof(TextAsset)))
-            {
-                extensions.AddRange(TextExtensions);
-            }
-            if (type.IsAssignableFrom(typeof(AudioClip)))
-            {
-                extensions.AddRange(AudioExtensions);
-            }
-            return extensions;
+            return type == typeof(AudioClip) ? AudioExtension : ImageExtension;
         }
 
         /// <summary>The file as the asked type; Object gets the file's natural type (an image is a Texture2D).</summary>
         private static Object LoadFile(string file, Type type)
         {
-            string extension = Path.GetExtension(file).ToLowerInvariant();
+            string extension = Path.GetExtension(file);
             Type assetType;
-            if (Array.IndexOf(ImageExtensions, extension) >= 0)
+            if (extension == ImageExtension)
             {
                 assetType = type == typeof(Sprite) ? typeof(Sprite) : typeof(Texture2D);
             }
-            else if (Array.IndexOf(TextExtensions, extension) >= 0)
+            else if (extension == TextExtension)
             {
                 assetType = typeof(TextAsset);
             }
-            else
+            else if (extension == AudioExtension)
             {
                 assetType = typeof(AudioClip);
+            }
+            else
+            {
+                return null;
             }
             if (!type.IsAssignableFrom(assetType))
             {

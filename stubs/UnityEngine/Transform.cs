@@ -140,26 +140,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Takes the place of another transform on the same object (Transform to RectTransform).</summary>
-        internal void TakeOver(Transform old)
-        {
-            _localPosition = old._localPosition;
-            _localRotation = old._localRotation;
-            _localScale = old._localScale;
-            _parent = old._parent;
-            if (!ReferenceEquals(_parent, null))
-            {
-                int index = _parent._children.IndexOf(old);
-                _parent._children[index] = this;
-            }
-            foreach (Transform child in old._children)
-            {
-                child._parent = this;
-                _children.Add(child);
-            }
-            old._children.Clear();
-        }
-
         /// <summary>Called when the object is destroyed: leaves its parent.</summary>
         internal void Detach()
         {
