@@ -31,24 +31,11 @@ namespace GooglePlayGames.BasicApi.SavedGame
                 return;
             }
 
-            if (!IsValidFilename(filename))
-            {
-                callback(SavedGameRequestStatus.BadInputError, null);
-                return;
-            }
-
             TimeSpan played = TimeSpan.Zero;
             string timePath = GetPath(filename) + ".time";
             if (File.Exists(timePath))
             {
-                double seconds;
-                if (!double.TryParse(File.ReadAllText(timePath).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
-                {
-                    callback(SavedGameRequestStatus.InternalError, null);
-                    return;
-                }
-
-                played = TimeSpan.FromSeconds(seconds);
+                played = TimeSpan.FromSeconds(double.Parse(File.ReadAllText(timePath), CultureInfo.InvariantCulture));
             }
 
             callback(SavedGameRequestStatus.Success, new SavedGameMetadata(filename, played));
@@ -62,12 +49,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
             if (!_platform.IsAuthenticated())
             {
                 callback(SavedGameRequestStatus.AuthenticationError, null);
-                return;
-            }
-
-            if (game == null || !IsValidFilename(game.Filename))
-            {
-                callback(SavedGameRequestStatus.BadInputError, null);
                 return;
             }
 
@@ -87,10 +68,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
             {
                 status = SavedGameRequestStatus.AuthenticationError;
             }
-            else if (game == null || !IsValidFilename(game.Filename) || data == null)
-            {
-                status = SavedGameRequestStatus.BadInputError;
-            }
             else
             {
                 string path = GetPath(game.Filename);
@@ -104,13 +81,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
             {
                 callback(status, committed);
             }
-        }
-
-        private static bool IsValidFilename(string filename)
-        {
-            return !string.IsNullOrEmpty(filename) &&
-                filename.IndexOfAny(Path.GetInvalidFileNameChars()) < 0 &&
-                filename != "." && filename != "..";
         }
 
         private static string GetPath(string filename)

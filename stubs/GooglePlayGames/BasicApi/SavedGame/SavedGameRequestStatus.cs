@@ -4,8 +4,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
     public enum SavedGameRequestStatus
     {
         Success = 1,
-        InternalError = -2,
-        AuthenticationError = -3,
-        BadInputError = -4
+        AuthenticationError = -3
     }
 }
