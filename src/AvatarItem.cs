@@ -16,6 +16,8 @@ public class AvatarItem : MonoBehaviour
     [SerializeField] private Image _wear;
     [SerializeField] private Text _level;
 
+    private static readonly AvatarScreen.SpriteComparer _comparer = new AvatarScreen.SpriteComparer();
+
     public void Init(AvatarInfo avatar)
     {
         string gender = avatar.IsMale ? "Male" : "Female";
@@ -83,10 +85,10 @@ public class AvatarItem : MonoBehaviour
     }
 
     /// <summary>
-    /// The folder's sprites by name length, then name, as AvatarScreen orders them ("9" before "10").
+    /// The folder's sprites in AvatarScreen's order ("9" before "10").
     /// </summary>
     private static Sprite[] LoadSprites(string folder)
     {
-        return Resources.LoadAll<Sprite>(folder).OrderBy(s => s.name.Length).ThenBy(s => s.name).ToArray();
+        return Resources.LoadAll<Sprite>(folder).OrderBy(s => s.name, _comparer).ToArray();
     }
 }

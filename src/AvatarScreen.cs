@@ -206,7 +206,7 @@ public class AvatarScreen : MyScreen
     /// Orders names by length, then by string comparison, so "9" precedes "10". Null or empty names
     /// come first.
     /// </summary>
-    private class SpriteComparer : IComparer<string>
+    internal class SpriteComparer : IComparer<string>
     {
         public int Compare(string x, string y)
         {
