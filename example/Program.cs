@@ -88,7 +88,7 @@ public static class Program
                 Engine.Step();
                 break;
             case "screen":
-                var builder = new StringBuilder();
+                var builder = new StringBuilder("scene " + Engine.LoadedScene + "\n");
                 foreach (var root in Engine.Roots.Where(r => r.activeInHierarchy))
                 {
                     Print(root.transform, 0, builder);

@@ -123,6 +123,12 @@ public static class Scenes
         {
             point.gameObject.SetActive(false);
         }
+        // The online players' status badges: blank placeholder art.
+        foreach (var item in game.GetComponentsInChildren<ResultPlayerItem>(true))
+        {
+            Engine.Set(item, "_restart", new Sprite { name = "Restart" });
+            Engine.Set(item, "_left", new Sprite { name = "Left" });
+        }
 
         foreach (var tag in new[] { "Board", "Hoop", "Net", "Ground" })
         {
@@ -133,7 +139,8 @@ public static class Scenes
         new GameObject("Net Cloth").AddComponent<Cloth>();
 
         Add<Windmill>("Windmill");
-        Add<Wave>("Wave");
+        // Its sound: a blank placeholder clip.
+        Engine.Set(Add<Wave>("Wave").transform.Find("_audio").GetComponent<AudioSource>(), "_clip", new AudioClip("Wave"));
         var rotator = Add<Rotator>("Rotator");
         Engine.Set(rotator, "_minSpeed", new Vector3(0, 10, 0));
         Engine.Set(rotator, "_maxSpeed", new Vector3(0, 30, 0));

@@ -17,6 +17,8 @@ public class Ball : MonoBehaviour
     // away then.
     private const float _lifeTime = 5f;
 
+    [SerializeField] private BallSetter _ballSetter;
+
     private Rigidbody _rigidbody;
     private bool _isThrown;
     private bool _isScored;
@@ -56,6 +58,8 @@ public class Ball : MonoBehaviour
     {
         // Activated first, so a ball that was never active gets its Awake before it is used.
         gameObject.SetActive(true);
+        // The ball the player chose in customization.
+        _ballSetter.Set(BaseGameData<PlayerData>.Cached.Ball);
         IsEnabled = true;
         IsBonus = isBonus;
         IsTutorial = isTutorial;

@@ -16,7 +16,6 @@ public static class GPGS
     private static bool _isDebug;
 
     public static event Action<NetMessage> MessageReceived;
-    public static event Action<bool> RoomConnected;
     public static event Action<string> PlayerLeft;
 
     /// <summary>
@@ -104,7 +103,7 @@ public static class GPGS
     }
 
     /// <summary>
-    /// Starts a quick game for exactly this many opponents; RoomConnected tells how it went.
+    /// Starts a quick game for exactly this many opponents; IsRoomConnected tells how it went.
     /// </summary>
     public static void CreateRoom(uint opponents)
     {
@@ -141,10 +140,6 @@ public static class GPGS
         public void OnRoomConnected(bool success)
         {
             Log("Room connected: " + success);
-            if (RoomConnected != null)
-            {
-                RoomConnected(success);
-            }
         }
 
         public void OnLeftRoom()

@@ -199,12 +199,14 @@ public class Game : MonoBehaviour
 
     public void StartGame()
     {
-        if (IsBonusTime)
+        // Before any match (the panel's first video) the bonus starts an ordinary match.
+        if (IsBonusTime && BallsHistory != null)
         {
             _time = App.BonusMatchTime;
         }
         else
         {
+            IsBonusTime = false;
             Score = 0;
             BallsHistory = new BallsHistory();
             _maxBallPoints = 0;

@@ -65,6 +65,10 @@ public class GameObjectsPool<T> : IEnumerable<T> where T : Component {
             targetPoolObject = UnityEngine.Object.Instantiate(Prefab, position, rotation, parent);
         }
 
+        targetPoolObject.transform.SetParent(parent);
+        targetPoolObject.transform.position = position;
+        targetPoolObject.transform.rotation = rotation;
+
         _active.Add(targetPoolObject);
         if (IsSetSiblingIndex) {
             targetPoolObject.transform.SetSiblingIndex(_active.Count - 1);

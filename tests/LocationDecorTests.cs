@@ -17,16 +17,24 @@ public class LocationDecorTests : IDisposable
         Directory.Delete(_dataPath, true);
     }
 
-    [Fact]
-    public void DecorMovesAndTheKeyTakesAScreenshot()
+    /// <summary>
+    /// The game started on a new data folder, then location 1 loaded.
+    /// </summary>
+    public static void LoadLocation(string dataPath)
     {
-        Directory.CreateDirectory(_dataPath);
-        Engine.Reset(_dataPath);
+        Directory.CreateDirectory(dataPath);
+        Engine.Reset(dataPath);
         Scenes.Register();
         SceneManager.LoadScene("First");
         Engine.Run(4);
         SceneManager.LoadScene("Location 1");
         Engine.Run(0.1f);
+    }
+
+    [Fact]
+    public void DecorMovesAndTheKeyTakesAScreenshot()
+    {
+        LoadLocation(_dataPath);
 
         var fan = Engine.Find("Windmill/_fan").transform;
         var rotator = Engine.Find("Rotator").transform;
@@ -39,6 +47,7 @@ public class LocationDecorTests : IDisposable
         Assert.NotEqual(fanAngle, fan.localEulerAngles.z);
         Assert.NotEqual(rotatorAngle, rotator.eulerAngles.y);
         Assert.True(wave.localScale.x < 3);
+        Assert.Equal("Wave", Engine.Find("Wave/_audio").GetComponent<AudioSource>().LastPlayed.name);
         // The shadow lies on the ground under the object, faded by its height.
         var shadow = Engine.Find("_shadow");
         Assert.Equal(new Vector3(0, 0.05f, 0), shadow.transform.position);

@@ -29,8 +29,7 @@ public class MatchTests : IDisposable
 
     public MatchTests()
     {
-        Directory.CreateDirectory(_dataPath);
-        Engine.Reset(_dataPath);
+        LocationDecorTests.LoadLocation(_dataPath);
     }
 
     public void Dispose()
@@ -74,7 +73,8 @@ public class MatchTests : IDisposable
     {
         using (var session = new Session())
         {
-            string output = session.Run(Play
+            // The video before any match starts an ordinary one.
+            string output = session.Run(Play.Take(3).Append("click Game/_gamePanel/_videoButton").Append("wait 1")
                 .Concat(Throw("PreScore", "Score"))
                 .Concat(new[] { "wait 60", "click Game/_gamePanel/_videoButton", "wait 1", "screen" })
                 .Concat(Throw("PreScore", "Score"))
@@ -104,7 +104,7 @@ public class MatchTests : IDisposable
 
     private static global::Ball Thrown()
     {
-        var ball = new GameObject("Ball").AddComponent<global::Ball>();
+        var ball = UnityEngine.Object.Instantiate(Engine.Find("Game/_thrower/_ballPrefab").GetComponent<global::Ball>());
         ball.Enable(false, false);
         ball.Throw(new Vector3(-3, 4, 0));
         return ball;
@@ -198,9 +198,11 @@ public class MatchTests : IDisposable
         Assert.Same(first, pool.Get(true));
         Assert.Equal(new[] { second, third, first }, pool.ToArray());
 
+        // A put object is taken again where it is asked for.
         pool.Put(second);
         Assert.False(second.gameObject.activeSelf);
-        Assert.Same(second, pool.Get(true));
+        Assert.Same(second, pool.Get(new Vector3(1, 2, 3), Quaternion.identity, true));
+        Assert.Equal(new Vector3(1, 2, 3), second.transform.position);
 
         pool.PutAt(0);
         Assert.False(third.gameObject.activeSelf);

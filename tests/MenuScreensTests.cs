@@ -37,14 +37,19 @@ public class MenuScreensTests
     {
         using (var session = new Session())
         {
-            string output = Session.LastScreen(session.Run("wait 4", "click MainScreen/_customizationButton", "wait 1",
+            var screens = session.Run("wait 4", "click MainScreen/_customizationButton", "wait 1",
                 "click CustomizationScreen/_ballsButton", "wait 1", "toggle BallsSelectScreen/Icon 2/_toggle",
                 "click BallsSelectScreen/_showScreenButton", "wait 1", "click CustomizationScreen/_locationsButton", "wait 1",
-                "toggle LocationsSelectScreen/Icon 2/_toggle", "click LocationsSelectScreen/_showScreenButton", "wait 1", "screen"));
+                "toggle LocationsSelectScreen/Icon 2/_toggle", "click LocationsSelectScreen/_showScreenButton", "wait 1", "screen",
+                "click CustomizationScreen/_showScreenButton", "wait 1", "click MainScreen/_playButton", "wait 4",
+                "click Game/_gamePanel/_starButton", "wait 1", "drag 960 540 900 640", "wait 0.5", "screen").Split("> screen");
 
-            Assert.Contains("_renderer [texture 02]", output);
-            Assert.Contains("_locationImage [image 02]", output);
-            Assert.Contains("_back [image 02]", output);
+            Assert.Contains("_renderer [texture 02]", screens[1]);
+            Assert.Contains("_locationImage [image 02]", screens[1]);
+            Assert.Contains("_back [image 02]", screens[1]);
+            // The match is in the chosen location, and its thrown ball wears the chosen ball.
+            Assert.StartsWith("\nscene Location 2\n", screens[2]);
+            Assert.Contains("_ballPrefab(Clone)\n        _ballSetter\n          _renderer [texture 02]", screens[2]);
             Assert.Equal(2, session.Save.Ball);
             Assert.Equal(2, session.Save.Location);
         }

@@ -52,6 +52,8 @@ public class OnlineTests
             // The player threw nothing: the bot wins and wears the crown.
             var results = screens[4].Split("_restartButton")[0].Split("_resultItem(Clone)");
             Assert.Contains("_crown", results[1]);
+            // The bot has asked for a rematch, or (one time in ten) left.
+            Assert.Matches(@"_status \[image (Restart|Left)\]", results[1]);
             Assert.DoesNotContain("_crown", results[2]);
             Assert.Contains("_name \"Player\"", results[2]);
 

@@ -1,9 +1,9 @@
-// Stand-in for UnityEngine's audio (no sound device here): AudioSource keeps its settings and records the last clip it played; AudioClip is a named asset.
+// Stand-in for UnityEngine's audio (no sound device here): AudioSource keeps its settings and records the last clip it played; AudioClip is a named asset (the host makes placeholder clips).
 namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        internal AudioClip(string name)
+        public AudioClip(string name)
         {
             this.name = name;
         }

@@ -27,13 +27,13 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour Owner;
         internal readonly string MethodName;
-        internal readonly Stack<IEnumerator> Stack = new Stack<IEnumerator>();
+        internal readonly IEnumerator Routine;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
             Owner = owner;
             MethodName = methodName;
-            Stack.Push(routine);
+            Routine = routine;
         }
 
         internal bool Done { get; set; }
@@ -79,11 +79,10 @@ namespace UnityEngine
             coroutine.LastFrame = Time.frameCount;
             while (!coroutine.Done)
             {
-                IEnumerator top = coroutine.Stack.Peek();
                 bool moved;
                 try
                 {
-                    moved = top.MoveNext();
+                    moved = coroutine.Routine.MoveNext();
                 }
                 catch (Exception e)
                 {
@@ -97,20 +96,10 @@ namespace UnityEngine
                 }
                 if (!moved)
                 {
-                    coroutine.Stack.Pop();
-                    if (coroutine.Stack.Count == 0)
-                    {
-                        coroutine.Done = true;
-                        return;
-                    }
-                    continue;
+                    coroutine.Done = true;
+                    return;
                 }
-                object current = top.Current;
-                if (current is IEnumerator)
-                {
-                    coroutine.Stack.Push((IEnumerator)current);
-                    continue;
-                }
+                object current = coroutine.Routine.Current;
                 if (current is Coroutine)
                 {
                     Coroutine child = (Coroutine)current;

@@ -10,7 +10,7 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        internal Sprite()
+        public Sprite()
         {
         }
     }

@@ -92,14 +92,6 @@ namespace UnityEngine
             {
                 return;
             }
-            for (Transform t = newParent; !ReferenceEquals(t, null); t = t._parent)
-            {
-                if (ReferenceEquals(t, this))
-                {
-                    Debug.LogError("Cannot make a transform a child of itself");
-                    return;
-                }
-            }
             Vector3 worldPosition = position;
             Quaternion worldRotation = rotation;
             Vector3 worldScale = lossyScale;

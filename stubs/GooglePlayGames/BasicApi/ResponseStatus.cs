@@ -1,14 +1,7 @@
-// Stand-in for Google Play Games' ResponseStatus (no Play services here): positive values are successes.
+// Stand-in for Google Play Games' ResponseStatus (no Play services here): the type CommonTypesUtil takes; nothing reads a value.
 namespace GooglePlayGames.BasicApi
 {
     public enum ResponseStatus
     {
-        Success = 1,
-        SuccessWithStale = 2,
-        LicenseCheckFailed = -1,
-        InternalError = -2,
-        NotAuthorized = -3,
-        VersionUpdateRequired = -4,
-        Timeout = -5
     }
 }

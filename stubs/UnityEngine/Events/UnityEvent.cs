@@ -47,11 +47,6 @@ namespace UnityEngine.Events
             _listeners.Add(call);
         }
 
-        public void RemoveAllListeners()
-        {
-            _listeners.Clear();
-        }
-
         public void Invoke(T0 arg0)
         {
             try

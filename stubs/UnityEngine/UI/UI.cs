@@ -18,12 +18,6 @@ namespace UnityEngine.UI
     {
         [SerializeField] private string _text = string.Empty;
 
-        public Text()
-        {
-            // Unity's default text colour
-            color = new Color(0.19607843f, 0.19607843f, 0.19607843f, 1f);
-        }
-
         public string text
         {
             get { return _text; }
