@@ -20,7 +20,7 @@ public class LocationDecorTests : IDisposable
     /// <summary>
     /// The game started on a new data folder, then location 1 loaded.
     /// </summary>
-    public static void LoadLocation(string dataPath)
+    internal static void LoadLocation(string dataPath)
     {
         Directory.CreateDirectory(dataPath);
         Engine.Reset(dataPath);
