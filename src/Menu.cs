@@ -361,8 +361,9 @@ public class Menu : MonoBehaviour
     private Tween _backTween;
     public void SetBack(int id)
     {
-        // Skips the fade when this location's back is already shown.
-        if (_back.sprite.name == id.ToString("00"))
+        // Skips the fade when this location's back is already shown and no fade to another is
+        // pending.
+        if (_back.sprite.name == id.ToString("00") && (_backTween == null || !_backTween.IsPlaying()))
         {
             return;
         }

@@ -31,7 +31,7 @@ public class OrthoCameraScaler : MonoBehaviour
 		{
 			cam.orthographicSize *= Mathf.Lerp(standartAspect/cam.aspect, 1f, _lessStandartMatch);
 		}
-		else if (standartAspect - cam.aspect < 0.01f)
+		else if (standartAspect - cam.aspect < -0.01f)
 		{
 			cam.orthographicSize *= Mathf.Lerp(standartAspect/cam.aspect, 1f, _overStandartMatch);
 		}

@@ -207,18 +207,18 @@ public class WayPointAgent : MonoBehaviour
                 var triggers = _currentBehavior.Triggers;
 
                 // Trigger delays are deducted from the stay time. Stay 5 with delays 2 then 4
-                // fires once, and the 4 ends the loop unfired.
+                // fires once, and the 4 ends the loop unfired with 3 left to wait.
                 while (true)
                 {
                     var trigger = triggers[Random.Range(0, triggers.Length)];
                     var triggerTime = Random.Range(trigger.MinDelay, trigger.MaxDelay);
-                    yield return new WaitForSeconds(triggerTime);
 
                     if (time < triggerTime)
                     {
                         break;
                     }
 
+                    yield return new WaitForSeconds(triggerTime);
                     time -= triggerTime;
 
                     Animator.SetTrigger(trigger.Name);
@@ -253,13 +253,18 @@ public class WayPointAgent : MonoBehaviour
 
     private IEnumerator DoInterruptLogic(IEnumerator coroutine)
     {
-        // Clears the travel bool while the interrupt runs. The restart re-picks a behavior for
-        // _currentPoint.
+        // Clears the travel bool and the behavior's in-state bool while the interrupt runs. The
+        // restart re-picks a behavior for _currentPoint.
         StopCoroutine("UpdateAgent");
 
         if (string.IsNullOrEmpty(_interruptedState) == false)
         {
             Animator.SetBool(_interruptedState, false);
+        }
+
+        if (_currentBehavior != null)
+        {
+            Animator.SetBool(_currentBehavior.InState, false);
         }
 
         yield return StartCoroutine(coroutine);

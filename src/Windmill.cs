@@ -17,9 +17,9 @@ public class Windmill : MonoBehaviour
     {
         _fanSpeed = VGRandom.Range(_minFanSpeed, _maxFanSpeed);
         
-        // The base yaw is read once. Each sway aims at base ± half of _rotateRange (30 gives ±15
-        // degrees), so the mill never drifts further.
-        float angle = transform.eulerAngles.y;
+        // The base local yaw is read once. Each sway aims at base ± half of _rotateRange (30 gives
+        // ±15 degrees), so the mill never drifts further.
+        float angle = transform.localEulerAngles.y;
         
         while (true)
         {

@@ -35,6 +35,18 @@ public class LocationDecorTests : IDisposable
     public void DecorMovesAndTheKeyTakesAScreenshot()
     {
         LoadLocation(_dataPath);
+        // A trigger delay longer than the stay at the walker's first point must not lengthen it.
+        object trigger = new WayPointTrigger();
+        Engine.Set(trigger, "_minDelay", 30f);
+        Engine.Set(trigger, "_maxDelay", 30f);
+        Engine.Set(Engine.Find("WayPoints/Point A").GetComponent<WayPoint>().Behaviors[0], "_triggers", new[] { (WayPointTrigger)trigger });
+        var walker = Engine.Find("Walker").transform;
+        float walkerAngle = walker.eulerAngles.y;
+        // A mill under a turned parent sways around its own local heading.
+        var turned = new GameObject("Turned").transform;
+        turned.rotation = Quaternion.Euler(0, 90, 0);
+        var mill = UnityEngine.Object.Instantiate(Engine.Find("Windmill").transform, turned);
+        float millAngle = mill.localEulerAngles.y;
 
         var fan = Engine.Find("Windmill/_fan").transform;
         var rotator = Engine.Find("Rotator").transform;
@@ -47,6 +59,8 @@ public class LocationDecorTests : IDisposable
         Assert.NotEqual(fanAngle, fan.localEulerAngles.z);
         Assert.NotEqual(rotatorAngle, rotator.eulerAngles.y);
         Assert.True(wave.localScale.x < 3);
+        Assert.True(Mathf.Abs(Mathf.DeltaAngle(walkerAngle, walker.eulerAngles.y)) > 10);
+        Assert.True(Mathf.Abs(Mathf.DeltaAngle(millAngle, mill.localEulerAngles.y)) <= 15.1f);
         Assert.Equal("Wave", Engine.Find("Wave/_audio").GetComponent<AudioSource>().LastPlayed.name);
         // The shadow lies on the ground under the object, faded by its height.
         var shadow = Engine.Find("_shadow");
