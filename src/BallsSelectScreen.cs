@@ -25,8 +25,7 @@ public class BallsSelectScreen : BaseSelectScreen
         var selected = _baseIcons.FirstOrDefault(i => i.IsOn);
         // Saves when the choice changed or new-ball marks remain; && binds tighter than ||, so a
         // null selection still clears the marks.
-        if (selected != null && selected.Id != BaseGameData<PlayerData>.Cached.Ball || BaseGameData<PlayerData>.Cached.GetNewBallsCount() > 0
-           )
+        if (selected != null && selected.Id != BaseGameData<PlayerData>.Cached.Ball || BaseGameData<PlayerData>.Cached.GetNewBallsCount() > 0)
         {
             BaseGameData<PlayerData>.Save(data =>
             {

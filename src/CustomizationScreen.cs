@@ -32,12 +32,9 @@ public class CustomizationScreen : MyScreen {
         _ballSetter.Renderer.material.DOFade(1.0f, 0.5f).ChangeStartValue(new Color(1, 1, 1, 0)).SetEase(Ease.OutCubic);
         // New-item markers are recomputed on every Show, so clearing them in a select screen's
         // Hide is reflected when this screen returns.
-        _locationNew.SetActive(BaseGameData<PlayerData>.Cached.GetNewLocationsCount() > 0
-            );
-        _ballNew.SetActive(BaseGameData<PlayerData>.Cached.GetNewBallsCount() > 0
-            );
-        _skillNew.SetActive(BaseGameData<PlayerData>.Cached.GetNewSkillsCount() > 0
-            );
+        _locationNew.SetActive(BaseGameData<PlayerData>.Cached.GetNewLocationsCount() > 0);
+        _ballNew.SetActive(BaseGameData<PlayerData>.Cached.GetNewBallsCount() > 0);
+        _skillNew.SetActive(BaseGameData<PlayerData>.Cached.GetNewSkillsCount() > 0);
 
         return base.Show(data);
     }

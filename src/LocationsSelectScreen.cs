@@ -17,8 +17,7 @@ public class LocationsSelectScreen : BaseSelectScreen
         var icon = _baseIcons.FirstOrDefault(i => i.IsOn);
         // Saves when the choice changed or new-location marks remain; a null selection only clears
         // the marks.
-        if (icon != null && icon.Id != BaseGameData<PlayerData>.Cached.Location || BaseGameData<PlayerData>.Cached.GetNewLocationsCount() > 0
-           )
+        if (icon != null && icon.Id != BaseGameData<PlayerData>.Cached.Location || BaseGameData<PlayerData>.Cached.GetNewLocationsCount() > 0)
         {
             BaseGameData<PlayerData>.Save(data =>
             {
