@@ -49,7 +49,7 @@ public class MessageBox : MonoBehaviour
 
 	private bool _isHiding;
 
-	private static readonly List<MessageBoxConfig> _nestedConfigs = new List<MessageBoxConfig>();
+	private static readonly List<MessageBoxConfig> _queuedConfigs = new List<MessageBoxConfig>();
 
 	private void Awake()
 	{
@@ -187,7 +187,7 @@ public class MessageBox : MonoBehaviour
 		// The config is queued as given, even null, and shown in arrival order.
 		if (_instance._root.activeSelf)
 		{
-			_nestedConfigs.Add(config);
+			_queuedConfigs.Add(config);
 			return;
 		}
 
@@ -273,7 +273,7 @@ public class MessageBox : MonoBehaviour
 	{
 		// Only this public Hide discards pending dialogs. A button press hides the current dialog
 		// and keeps the queue.
-		_nestedConfigs.Clear();
+		_queuedConfigs.Clear();
 		DoHide();
 	}
 
@@ -299,12 +299,12 @@ public class MessageBox : MonoBehaviour
 		{
 			_instance._root.SetActive(false);
 			_instance._isHiding = false;
-			if (_nestedConfigs.Count == 0)
+			if (_queuedConfigs.Count == 0)
 				return;
 			// The root is inactive at this point, so Show displays the config instead of
 			// re-queueing it. The entry is removed only after that.
-			Show(_nestedConfigs[0]);
-			_nestedConfigs.RemoveAt(0);
+			Show(_queuedConfigs[0]);
+			_queuedConfigs.RemoveAt(0);
 		});
 	}
 

@@ -43,8 +43,8 @@ public class NetPlayer
 
 		string name = string.Empty;
 		// Each case is one name pattern, e.g. "viper4821", "NinjaDog42" or "LuckyCoolDragon".
-		int numberClass = VGRandom.Range(1, 6);
-		switch (numberClass)
+		int namePattern = VGRandom.Range(1, 6);
+		switch (namePattern)
 		{
 			case 1:
 				// Each word is independently kept capitalized or lowercased with equal chance.

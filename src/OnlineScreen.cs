@@ -12,7 +12,7 @@ public class OnlineScreen : MyScreen
   [SerializeField]
   AvatarItem _avatar;
   #endregion
-  #region Mehods
+  #region Methods
   protected override void Awake()
   {
     base.Awake();

@@ -110,9 +110,9 @@ public class WayPointAgent : MonoBehaviour
         // Within speed / (rotationSpeed * 0.32), turning grows as 1/distance so the agent does not
         // circle the target. Speed 1 and rotationSpeed 1 give 3.125; at distance 0.5 the scale is
         // 20.
-        var maximumAngle = speed / (_rotationSpeed * 0.32f);
+        var closeDistance = speed / (_rotationSpeed * 0.32f);
         var distance = Vector3.Distance(transform.position, _targetPosition);
-        var rotationSpeedScale = distance < maximumAngle ? _rotationSpeed / distance / 0.1f : _rotationSpeed;
+        var rotationSpeedScale = distance < closeDistance ? _rotationSpeed / distance / 0.1f : _rotationSpeed;
 
         var targetRotation = Quaternion.LookRotation(targetPos - transform.position);
 
@@ -236,11 +236,11 @@ public class WayPointAgent : MonoBehaviour
             yield break;
         }
 
-        var poinPath = _currentPoint.PointPaths[Random.Range(0, _currentPoint.PointPaths.Count)];
+        var pointPath = _currentPoint.PointPaths[Random.Range(0, _currentPoint.PointPaths.Count)];
 
         // The out state is also recorded so an interrupt can clear it and raise it again.
         _interruptedState = _lastOutStateName =
-            poinPath.OutStates.Length > 0 ? poinPath.OutStates[Random.Range(0, poinPath.OutStates.Length)] : _defaultOutState;
+            pointPath.OutStates.Length > 0 ? pointPath.OutStates[Random.Range(0, pointPath.OutStates.Length)] : _defaultOutState;
 
         Animator.SetBool(_lastOutStateName, true);
 
