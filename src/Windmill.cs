@@ -25,8 +25,7 @@ public class Windmill : MonoBehaviour
         {
             float time = VGRandom.Range(3f, 10f);
             
-            transform.DOLocalRotate(new Vector3(0f, angle + VGRandom.Range(-_rotateRange * 0.5f, _rotateRange * 0.5f))
-                , time)
+            transform.DOLocalRotate(new Vector3(0f, angle + VGRandom.Range(-_rotateRange * 0.5f, _rotateRange * 0.5f)), time)
                 .SetEase(Ease.InOutCubic);
             
             // Adds a 0–5 s pause after each turn ends, so turns never stack.
