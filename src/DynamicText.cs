@@ -15,7 +15,7 @@ public class DynamicText : MonoBehaviour {
     private Text _text;
 
     private Vector3 _originScale;
-    private Tweener _texTweener;
+    private Tweener _textTweener;
     private Tweener _transformTweener;
 
     private string _prefix;
@@ -27,8 +27,8 @@ public class DynamicText : MonoBehaviour {
     }
 
     protected void OnDestroy() {
-        if (_texTweener != null) {
-            _texTweener.Kill();
+        if (_textTweener != null) {
+            _textTweener.Kill();
         }
         
         if (_transformTweener != null) {
@@ -41,8 +41,8 @@ public class DynamicText : MonoBehaviour {
         set {
             _value = value;
 
-            _texTweener.Complete();
-            _texTweener = DOTween.To(() => CurrentValue, v => CurrentValue = v, _value, ChangeTime)
+            _textTweener.Complete();
+            _textTweener = DOTween.To(() => CurrentValue, v => CurrentValue = v, _value, ChangeTime)
                 .SetEase(EaseType)
                 .OnUpdate(UpdateText);
 
